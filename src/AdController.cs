@@ -27,6 +27,7 @@ public class AdController : MonoBehaviour
     {
         RequestBanner();
         RequestInterstitial();
+        RequestReward();
         // Counts launch as a play, so no interstitial can show in the first minute or so of a
         // session.
         timeLastInterPlayed = App.GetAbsoluteTimeInterval1970();
@@ -304,6 +305,8 @@ public class AdController : MonoBehaviour
 
     public void PlayRewardVideo()
     {
+        if (rewardBasedVideo.IsLoaded())
+            rewardBasedVideo.Show();
     }
         
 }

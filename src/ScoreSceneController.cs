@@ -171,6 +171,7 @@ public class ScoreSceneController : MonoBehaviour
         panelScore.SetActive(iType == TableViewType._LocalUserScore);
         panelMyScoreCenterBestTime.SetActive(iType == TableViewType._MyScoreCenterBestTime);
         panelMyScoreCenterCompletion.SetActive(iType == TableViewType._MyScoreCenterCompletion);
+        MyScoreCenterTableViewController.instance.ReloadData();
     }
 
 

@@ -138,8 +138,8 @@ namespace MyTableViewScore
                 {
                     ToggleRowsLabelAndButton(true);
                     int iTotal = MyScoreCenter.instance.iTotalScoreCount[(int)GetiTableTypeIndex()];
-                    // Example: 25 total with the button on row 21 gives min(10, 25-20) = 5.
-                    int iNext10 = Mathf.Min(10, iTotal - (iRowNo - 1));
+                    // Example: 25 total with 20 loaded gives min(10, 25-20) = 5.
+                    int iNext10 = Mathf.Min(10, iTotal - iTotalDataCount);
 
                     // When nothing remains, only "Total N" is shown.
                     txtNext10Scores.text = (iNext10 > 0 ? MyAnqi.NSLocalizedString("Next") + " " + iNext10.ToString() + " / " : string.Empty) + MyAnqi.NSLocalizedString("Total") + " " + iTotal;
