@@ -231,8 +231,7 @@ public class AdController : MonoBehaviour
     {
         RequestReward();
         Debug.Log(sender.ToString() + "=reward ad closed: " + args.ToString());
-        // Reports the running total, which is never reset here, so a second video shows the sum of
-        // both rewards.
+        // Reports the reward of the video just watched.
         MyMitano.instance.ShowRewardedMessage(strRewardType, fRewardAmount);
     }
 
@@ -247,8 +246,7 @@ public class AdController : MonoBehaviour
         string type = args.Type;
         double amount = args.Amount;
         strRewardType = type;
-        // Amounts add up across videos, while the type keeps only the latest value.
-        fRewardAmount += amount;
+        fRewardAmount = amount;
 
         print("User rewarded with: " + amount.ToString() + " " + type);
     }

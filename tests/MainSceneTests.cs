@@ -55,6 +55,8 @@ public class MainSceneTests
         RewardBasedVideoAd.Instance.reward = new Reward { Type = "coins", Amount = 10 };
         scenes.Do("reward");
         Assert.Equal("You are rewarded with 10 coins", scenes.mainCamera.textInstantMessage.text);
+        scenes.Do("reward");
+        Assert.Equal("You are rewarded with 10 coins", scenes.mainCamera.textInstantMessage.text);
         Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
     }
 
