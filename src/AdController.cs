@@ -49,8 +49,7 @@ public class AdController : MonoBehaviour
 
     string GetAdmobAppID()
     {
-        string strAppId = "ca-app-pub-XXXXXXXXXXXXXXXX~YYYYYYYYYY";
-        return strAppId;
+        return "ca-app-pub-XXXXXXXXXXXXXXXX~YYYYYYYYYY";
     }
 
     private void RequestBanner()
@@ -69,8 +68,6 @@ public class AdController : MonoBehaviour
             MobileAds.Initialize(strAdUnitId);
 
         string strBanner = GetAdMobUnitId((int)AdId.BannerId01);
-
-        bool bBigScreen = Screen.width >= 640;
 
         bannerView = new BannerView(strBanner, AdSize.SmartBanner, AdPosition.Top);
 
@@ -276,8 +273,7 @@ public class AdController : MonoBehaviour
 
     bool CanPlayInterAd()
     {
-        bool bRet = CanPlayInterAd_Do();
-        return bRet;
+        return CanPlayInterAd_Do();
 
     }
 

@@ -126,11 +126,6 @@ namespace UnityEngine
         }
     }
 
-    public static class Screen
-    {
-        public static int width => 1080;
-    }
-
     public static class Mathf
     {
         public static int Min(int a, int b) => Math.Min(a, b);
