@@ -33,16 +33,16 @@ public class AdController : MonoBehaviour
         timeLastInterPlayed = App.GetAbsoluteTimeInterval1970();
     }
 
-    string GetAdMobUnitId(int iBannerOrInter)
+    string GetAdMobUnitId(int iAdId)
     {
         // Falls back to the unit id of Android_Animal_World_Animal when this product's entry is
         // empty.
-        string strAdmobId = App.strProductAdmobUnitID[(int)App.This_Product_Index, iBannerOrInter];
+        string strAdmobId = App.strProductAdmobUnitID[(int)App.This_Product_Index, iAdId];
 
         if (strAdmobId.Length < 1)
-            strAdmobId = App.strProductAdmobUnitID[(int)App.ProductID.Android_Animal_World_Animal, iBannerOrInter];
+            strAdmobId = App.strProductAdmobUnitID[(int)App.ProductID.Android_Animal_World_Animal, iAdId];
 
-        Debug.Log(iBannerOrInter.ToString() + " admobid admob id ad id= " + strAdmobId);
+        Debug.Log(iAdId.ToString() + " admobid admob id ad id= " + strAdmobId);
         return strAdmobId;
     }
 
@@ -164,9 +164,9 @@ public class AdController : MonoBehaviour
         string strAdUnitId = GetAdMobUnitId((int)AdId.InterId);
 
         interstitial = new InterstitialAd(strAdUnitId);
-        AdRequest request2 = new AdRequest.Builder().Build();
-        request2.TestDevices.Add("TEST_DEVICE_ID_2");
-        interstitial.LoadAd(request2);
+        AdRequest request = new AdRequest.Builder().Build();
+        request.TestDevices.Add("TEST_DEVICE_ID_2");
+        interstitial.LoadAd(request);
 
         interstitial.OnAdLoaded += this.HandleOnAdLoaded;
         interstitial.OnAdFailedToLoad += this.HandleOnAdFailedToLoad;
@@ -279,8 +279,8 @@ public class AdController : MonoBehaviour
 
     bool CanPlayInterAd_Do()
     {
-        float iMinDelay1 = 90;
-        float iMinDelay2 = 60;
+        float fMinDelayUnderFiveWins = 90;
+        float fMinDelayFromFiveWins = 60;
 
         double tCur = App.GetAbsoluteTimeInterval1970();
         double tdiff = tCur - timeLastInterPlayed;
@@ -289,11 +289,11 @@ public class AdController : MonoBehaviour
         // seconds since the last ad allows a new one only for the more experienced player.
         if (MyScoreCenter.instance.GetTotalWinCountToReport() < 5)
         {
-            return (tdiff > iMinDelay1);
+            return (tdiff > fMinDelayUnderFiveWins);
         }
         else
         {
-            return (tdiff > iMinDelay2);
+            return (tdiff > fMinDelayFromFiveWins);
         }
     }
 

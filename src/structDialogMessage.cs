@@ -14,9 +14,9 @@ public struct structDialogMessage
     /// <summary>
     /// Takes every field, so no field is left at its default value.
     /// </summary>
-    public structDialogMessage(string strMain, string strSub, bool bEnabled0, UnityDialogMessageType i)
+    public structDialogMessage(string strMain, string strSub, bool bEnabled0, UnityDialogMessageType iMessageType)
     {
-        strButton = strMain; strButtonSub = strSub; iMessageIndex = i;
+        strButton = strMain; strButtonSub = strSub; iMessageIndex = iMessageType;
         bEnabled = bEnabled0;
     }
 }
